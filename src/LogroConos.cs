@@ -20,7 +20,7 @@ public class LogroConos : MonoBehaviour
 		// Once the saved count reaches 100, hits are ignored and the cone stays whole.
 		if (PlayerPrefs.GetInt("LogroConos100") < 100)
 		{
-			tirados = tirados + 1;
+			tirados = PlayerPrefs.GetInt("LogroConos100") + 1;
 			PlayerPrefs.SetInt("LogroConos100", tirados);
 			PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_PLACEHOLDER", 1, delegate
 			{
