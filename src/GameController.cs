@@ -99,7 +99,7 @@ public class GameController : MonoBehaviour
         monsterCar.GetComponent<RCCCarControllerV2>().canControl = false;
 
         // Sets the camera's yaw to 150 degrees and keeps the other two values.
-        mainCamera.transform.rotation = Quaternion.Euler( mainCamera.transform.rotation.x, 150, mainCamera.transform.rotation.z);
+        mainCamera.transform.rotation = Quaternion.Euler( mainCamera.transform.eulerAngles.x, 150, mainCamera.transform.eulerAngles.z);
         panelGame.SetActive (false);
         // Timing: the wheel collider goes off after 1s, the game-over panels show 2s later, and a
         // record panel appears a further 1s after that.

@@ -61,7 +61,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() => GetComponent<T>();
 	}
 
-	public class Transform : Component { public Quaternion rotation; }
+	public class Transform : Component { public Quaternion rotation; public Vector3 eulerAngles => rotation.eulerAngles; }
 	public class RectTransform : Transform { }
 	public class Camera : Component { }
 	public class Collider : Component { }
@@ -72,9 +72,9 @@ namespace UnityEngine
 
 	public record struct Vector3(float x, float y, float z);
 	// Nothing is drawn, so a rotation keeps the three angles it is made from.
-	public record struct Quaternion(float x, float y, float z)
+	public record struct Quaternion(Vector3 eulerAngles)
 	{
-		public static Quaternion Euler(float x, float y, float z) => new(x, y, z);
+		public static Quaternion Euler(float x, float y, float z) => new(new(x, y, z));
 	}
 	public record struct Color(float r, float g, float b)
 	{

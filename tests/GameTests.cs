@@ -45,9 +45,10 @@ public class GameTests
 	public void DamageAt100EndsTheGameAndSavesTheRecord()
 	{
 		game.monsterCar.GetComponent<RCCCarControllerV2>().canControl = true;
+		game.mainCamera.transform.rotation = Quaternion.Euler(20, 0, 5);
 		Play("score 40", "damage 100", "wait 2.875");
 		Assert.False(game.monsterCar.GetComponent<RCCCarControllerV2>().canControl || game.panelGameOver.activeSelf);
-		Assert.Equal(150, game.mainCamera.transform.rotation.y);
+		Assert.Equal(new Vector3(20, 150, 5), game.mainCamera.transform.eulerAngles);
 		Play("wait 1.125");
 		Assert.True(game.panelGameOver.activeSelf && game.panelMore.activeSelf && game.panelRecord.activeSelf);
 		Assert.True(game.hiScoreText.text == "40" && PlayerPrefs.GetInt("HiScore") == 40);
