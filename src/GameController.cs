@@ -62,8 +62,7 @@ public class GameController : MonoBehaviour
             damage = healthBarSlider.value;
             // Above 70 the bar turns red and heavy smoke shows.
             if (damage > 70) {
-                Color barColor = Color.red;
-                healthBarSlider.fillRect.GetComponentInChildren<Image>().color = barColor;
+                healthBarSlider.fillRect.GetComponentInChildren<Image>().color = Color.red;
                 bigSmoke.SetActive(true);
                 if (damage == 100) {
                     panelGame.SetActive (false);
