@@ -26,7 +26,7 @@ public class LogroConos : MonoBehaviour
 			{
 			});
 			GetComponent<MeshExploder>().Explode();
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }
